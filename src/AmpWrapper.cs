@@ -105,6 +105,14 @@ namespace AlfrescoAmpInstallerCore
         }
 
         /// <summary>
+        /// Turns every '|' that the format strings put around a path into a double quote.
+        /// </summary>
+        internal static string quote(string text)
+        {
+            return text.Replace('|', '"');
+        }
+
+        /// <summary>
         /// Immutable set of five switches with structural equality, ordering and hashing over all
         /// five fields.
         /// </summary>

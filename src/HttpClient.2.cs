@@ -7,15 +7,15 @@ namespace AlfrescoAmpInstallerCore
     /// Static holder for one shared GitHubClient; the static constructor applies the timeout before
     /// first use.
     /// </summary>
-    internal static class HttpClient
+    static partial class HttpClient
     {
-        internal static readonly ProductHeaderValue product = new ProductHeaderValue("my-cool-app");
-        internal static readonly GitHubClient client = new GitHubClient(product);
+        internal static readonly ProductHeaderValue productHeader = new ProductHeaderValue("my-cool-app");
+        internal static readonly GitHubClient gitHubClient = new GitHubClient(productHeader);
 
         static HttpClient()
         {
             // Requests may run up to 60 minutes before timing out.
-            client.SetRequestTimeout(TimeSpan.FromMinutes(60d));
+            gitHubClient.SetRequestTimeout(TimeSpan.FromMinutes(60d));
         }
     }
 }

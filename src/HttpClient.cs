@@ -27,7 +27,7 @@ public static partial class HttpClient {
     // The branch is fixed, so paths only resolve for files on master, never on a tag or other
     // branch.
     string branch = "master";
-    FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>> format = PrintfModule.PrintFormatToString<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>, Unit, string, string, Tuple<string, string, string, string>>("https://raw.githubusercontent.com/%s/%s/%s/%s"));
+    FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>> format = ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>, Unit, string, string, Tuple<string, string, string, string>>("https://raw.githubusercontent.com/%s/%s/%s/%s"));
     return FSharpFunc<string, string>.InvokeFast<string, string, string>(format, owner, repo, branch, path);
   }
 
@@ -48,6 +48,24 @@ public static partial class HttpClient {
     [DebuggerNonUserCode]
     internal AssetDownloader(string pass) {
       this.pass = pass;
+    }
+
+    public override string Invoke(ReleaseAsset asset) {
+      // The asset's API url answers with its bytes only when an octet-stream is asked for, and
+      // GitHub refuses requests without a User-Agent. The file goes to the current directory.
+      using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+      using (System.Net.Http.HttpRequestMessage request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, asset.Url)) {
+        request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("token", pass);
+        request.Headers.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/octet-stream"));
+        request.Headers.UserAgent.Add(new System.Net.Http.Headers.ProductInfoHeaderValue(product.Name, product.Version));
+        using (System.Net.Http.HttpResponseMessage response = http.Send(request)) {
+          response.EnsureSuccessStatusCode();
+          using (System.IO.FileStream file = System.IO.File.Create(asset.Name)) {
+            response.Content.ReadAsStream().CopyTo(file);
+          }
+        }
+      }
+      return asset.Name;
     }
   }
 

@@ -51,6 +51,7 @@ namespace AlfrescoAmpInstallerCore {
     }
     
     [global::System.Serializable()]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public sealed class ModuleInfo : global::System.IEquatable<global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo>, global::System.IComparable, global::System.IComparable<global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo>, global::System.Collections.IStructuralEquatable, global::System.Collections.IStructuralComparable {
       
       internal readonly string name;
@@ -59,18 +60,21 @@ namespace AlfrescoAmpInstallerCore {
       
       internal readonly string version;
       
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
       public string Name {
         get {
           return this.name;
         }
       }
       
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
       public string Target {
         get {
           return this.target;
         }
       }
       
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
       public string Version {
         get {
           return this.version;

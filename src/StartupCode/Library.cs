@@ -1,6 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using static AlfrescoAmpInstallerCore.Library;
+using Options = AlfrescoAmpInstallerCore.AmpWrapper.AmpOptions;
 
 namespace AlfrescoAmpInstallerCore.StartupCode
 {

@@ -24,7 +24,7 @@ namespace AlfrescoAmpInstallerCore
             // Data is null once the stream closes, which appends an empty line.
             DataReceivedEventHandler stdout_handler = (sender, arg0) => stdout_builder.AppendLine(arg0.Data);
             DataReceivedEventHandler stderr_handler = (sender, s) => Executor.writeError.Invoke(s.Data);
-            Process p = new Process();
+            using Process p = new Process();
             p.StartInfo = inf;
             p.Start();
             p.OutputDataReceived += stdout_handler;

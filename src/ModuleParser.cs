@@ -26,10 +26,9 @@ namespace AlfrescoAmpInstallerCore {
         // called.
         throw new KeyNotFoundException();
       };
-      // Splitting on "Module '" leaves the text before the first header as its own piece. The
-      // piece is dropped only when trimming leaves it empty. Otherwise it goes through parsing
-      // like any module.
-      global::System.Collections.Generic.IEnumerable<string> modules = global::System.Text.RegularExpressions.Regex.Split(token, "Module '").Select(trim).Where(x => !string.IsNullOrEmpty(x));
+      // Splitting on "Module '" leaves the text before the first header as its own piece. That
+      // piece is no module and is skipped, so a listing with no modules yields none.
+      global::System.Collections.Generic.IEnumerable<string> modules = global::System.Text.RegularExpressions.Regex.Split(token, "Module '").Skip(1).Select(trim).Where(x => !string.IsNullOrEmpty(x));
       return parseModules(trim, findLine, modules);
     }
     

@@ -26,4 +26,11 @@ public class ModuleParserTests
         IEnumerable<ModuleParser.ModuleInfo> modules = ModuleParser.parseModuleInfo("Module 'a' installed in '/w'\n   -    Title: A\n");
         Assert.Throws<KeyNotFoundException>(() => modules.ToList());
     }
+
+    [Fact]
+    public void TextBeforeFirstModuleIsNoModule()
+    {
+        Assert.Empty(ModuleParser.parseModuleInfo("No modules are installed in this WAR file\n"));
+        Assert.Equal(new[] { "a" }, ModuleParser.parseModuleInfo("Listing modules\nModule 'a' installed in '/w'\n   -    Version: 1.0\n").Select(m => m.Name));
+    }
 }

@@ -499,7 +499,7 @@ namespace AlfrescoAmpInstallerCore
 
                 // Options come last, so they only break ties between installs with identical
                 // paths.
-                return install.item4.CompareTo((object) otherInstall.item4, LanguagePrimitives.GenericComparer);
+                return install.item4.CompareTo(otherInstall.item4, LanguagePrimitives.GenericComparer);
             }
 
             public int CompareTo(object obj)
@@ -576,7 +576,7 @@ namespace AlfrescoAmpInstallerCore
                     return result;
                 }
 
-                return install.item4.CompareTo((object) otherInstall.item4, comp);
+                return install.item4.CompareTo(otherInstall.item4, comp);
             }
 
             /// <summary>
@@ -656,7 +656,7 @@ namespace AlfrescoAmpInstallerCore
                 return string.Equals(install.item1, otherInstall.item1)
                        && string.Equals(install.item2, otherInstall.item2)
                        && string.Equals(install.item3, otherInstall.item3)
-                       && install.item4.Equals((object) otherInstall.item4, comp);
+                       && install.item4.Equals(otherInstall.item4, comp);
             }
 
             /// <summary>

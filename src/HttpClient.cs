@@ -35,11 +35,9 @@ public static partial class HttpClient {
     // Credentials are set on the shared static client, so every later call through it uses this
     // token, not just this download.
     client.Credentials = new Credentials(pass);
-    FSharpFunc<ReleaseAsset, string> f = new HttpClient.AssetDownloader(pass);
-    IReadOnlyList<ReleaseAsset> assets = release.Assets;
     // Assets are mapped lazily and then forced into a list, so all downloads run here, one after
     // another in asset order; an empty asset list yields an empty list.
-    return SeqModule.ToList<string>(SeqModule.Map<ReleaseAsset, string>(f, assets));
+    return SeqModule.ToList<string>(SeqModule.Map<ReleaseAsset, string>(new HttpClient.AssetDownloader(pass), release.Assets));
   }
 
   [Serializable]
@@ -220,8 +218,7 @@ public static partial class HttpClient {
     public sealed override bool Equals(object obj) {
       // Non-ReleaseInfo arguments and null both return false.
       if (obj is HttpClient.ReleaseInfo) {
-        HttpClient.ReleaseInfo obj2 = (HttpClient.ReleaseInfo)obj;
-        return Equals(obj2);
+        return Equals((HttpClient.ReleaseInfo)obj);
       }
       return false;
     }

@@ -95,7 +95,7 @@ namespace AlfrescoAmpInstallerCore {
       /// before this instance.
       /// </summary>
       public int CompareTo(global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo obj) {
-        if ((object)obj == null) {
+        if (obj == null) {
           return 1;
         }
         int num = global::System.String.CompareOrdinal(this.name, obj.name);
@@ -115,8 +115,7 @@ namespace AlfrescoAmpInstallerCore {
       }
       
       public int CompareTo(object obj, global::System.Collections.IComparer comp) {
-        global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo objTmp = ((global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo)(obj));
-        return this.CompareTo(objTmp);
+        return this.CompareTo(((global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo)(obj)));
       }
       
       public int GetHashCode(global::System.Collections.IEqualityComparer comp) {
@@ -130,7 +129,7 @@ namespace AlfrescoAmpInstallerCore {
       }
       
       private static int hashOf(string value) {
-        return (object)value == null ? 0 : value.GetHashCode();
+        return value == null ? 0 : value.GetHashCode();
       }
       
       public sealed override int GetHashCode() {
@@ -139,7 +138,7 @@ namespace AlfrescoAmpInstallerCore {
       
       public bool Equals(object obj, global::System.Collections.IEqualityComparer comp) {
         global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo moduleInfo = obj as global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo;
-        if ((object)moduleInfo != null) {
+        if (moduleInfo != null) {
           return this.Equals(moduleInfo);
         }
         else {
@@ -148,7 +147,7 @@ namespace AlfrescoAmpInstallerCore {
       }
       
       public bool Equals(global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo obj) {
-        if ((object)obj == null) {
+        if (obj == null) {
           return false;
         }
         // Equality uses ordinal, case-sensitive string comparison on all three fields. This
@@ -159,9 +158,9 @@ namespace AlfrescoAmpInstallerCore {
       }
       
       public sealed override bool Equals(object obj) {
-        global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo objTmp = obj as global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo;
-        if ((object)objTmp != null) {
-          return this.Equals(objTmp);
+        global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo moduleInfo = obj as global::AlfrescoAmpInstallerCore.ModuleParser.ModuleInfo;
+        if (moduleInfo != null) {
+          return this.Equals(moduleInfo);
         }
         else {
           return false;

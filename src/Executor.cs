@@ -9,8 +9,8 @@ namespace AlfrescoAmpInstallerCore
         /// <summary>
         /// Returns null because F# unit has no instance value.
         /// </summary>
-        internal static Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit> writeError { get; } = Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>.FromConverter(new Converter<string, Microsoft.FSharp.Core.Unit>(arg0 => { Formatter.writeMessage(Formatter.Message.NewError(arg0)); return null; }));
-        internal static Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit> writeInfo { get; } = Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>.FromConverter(new Converter<string, Microsoft.FSharp.Core.Unit>(arg0 => { Formatter.writeMessage(Formatter.Message.NewInfo(arg0)); return null; }));
+        internal static Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit> writeError { get; } = Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>.FromConverter(new Converter<string, Microsoft.FSharp.Core.Unit>(text => { Formatter.writeMessage(Formatter.Message.NewError(text)); return null; }));
+        internal static Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit> writeInfo { get; } = Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>.FromConverter(new Converter<string, Microsoft.FSharp.Core.Unit>(text => { Formatter.writeMessage(Formatter.Message.NewInfo(text)); return null; }));
 
         public static string[] executeCommand(string cmd, string args)
         {
@@ -22,8 +22,8 @@ namespace AlfrescoAmpInstallerCore
             inf.UseShellExecute = false;
             inf.RedirectStandardError = true;
             // Data is null once the stream closes, which appends an empty line.
-            DataReceivedEventHandler stdout_handler = (sender, arg0) => stdout_builder.AppendLine(arg0.Data);
-            DataReceivedEventHandler stderr_handler = (sender, s) => Executor.writeError.Invoke(s.Data);
+            DataReceivedEventHandler stdout_handler = (sender, e) => stdout_builder.AppendLine(e.Data);
+            DataReceivedEventHandler stderr_handler = (sender, e) => Executor.writeError.Invoke(e.Data);
             using Process p = new Process();
             p.StartInfo = inf;
             p.Start();

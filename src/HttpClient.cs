@@ -1,7 +1,6 @@
 namespace AlfrescoAmpInstallerCore;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
